@@ -510,6 +510,8 @@ public class LessonScene
         taiko.GoodAnimaGobj = s.Prefab("GoodFX");
         taiko.NormalAnimaGobj = s.Prefab("NormalFX");
         taiko.BadAnimaGobj = s.Prefab("BadFX");
+        taiko.ActorAnimaGobj = Obj("Drummer", step, 0, 250, 200, 200);
+        taiko.ActorAnimaGobj.AddComponent<Animator>();
         taiko.Audiences = new[] { Obj("Audience1", step, -600, 250, 100, 100), Obj("Audience2", step, 600, 250, 100, 100) };
         taiko.TempoInterval = new TaikoManager.tempoInterval[4];
         for (int i = 0; i < 4; i++) taiko.TempoInterval[i].tempotime = 1;

@@ -106,6 +106,11 @@ public class TaikoManager : MonoBehaviour
         // needed.
         TranscriptTexts = GetComponentsInChildren<Text>();
         Transcript = new int[TranscriptTexts.Length];
+
+        if (ActorAnimaGobj)
+        {
+            ActorAnimaGobjAnimator = ActorAnimaGobj.GetComponent<Animator>();
+        }
     }
 
     private void OnEnable()

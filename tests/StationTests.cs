@@ -113,6 +113,7 @@ public class StationTests : LessonTest
         while (beat.localPosition.x > 10) Player.Frame();
         Do("key space");
         Assert.Equal("1", Text("Perfect"));
+        Assert.True(Find<Animator>("Drummer").GetCurrentAnimatorStateInfo(0).IsName("Perfect"));
         Assert.False(NextShown);
         Do("wait 4");
         Assert.Equal("3", Text("Bad"));
