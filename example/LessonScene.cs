@@ -369,7 +369,7 @@ public class LessonScene
         {
             GameObject card = Obj("Card" + i, cards, i == 1 ? -400 : 400, 0, 250, 350);
             Obj("Back", card, 0, 0, 250, 350);
-            card.AddComponent<Animator>();
+            card.AddComponent<Animator>().SetClipEndEvent("DrawCard", "DisableCardBack");
             card.AddComponent<DrawCard>();
         }
     }

@@ -30,8 +30,10 @@ public class StationTests : LessonTest
     public void EachCardIsDrawnOnce()
     {
         Build(LessonScene.CardStep);
-        Do("click Card1", "click Card1");
+        Do("click Card1", "click Card1", "wait 1");
         Assert.False(NextShown);
+        Assert.False(Find("Card1").transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(Find("Card2").transform.GetChild(0).gameObject.activeSelf);
         Do("click Card2");
         Assert.True(NextShown);
     }

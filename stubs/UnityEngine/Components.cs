@@ -1,7 +1,9 @@
 // Stand-in for the Unity engine: the built-in components the lesson's scripts use, as plain stand-ins
 // for the engine's physics, sound, animation and renderer. Colliders only mark an object for the trigger
 // and mouse checks in Engine.cs; sound writes "Play <clip>" to the console; an animator state lasts one
-// second; a camera draws nothing, so a read texture is blank. Written for this project; not Unity's code.
+// second, and when a played state ends, the animator sends its object the method that the scene names for
+// that state's clip, as a clip's event at its end does; a camera draws nothing, so a read texture is blank.
+// Written for this project; not Unity's code.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -55,17 +57,32 @@ namespace UnityEngine
         public bool IsName(string name) => state != null && state == name;
     }
 
-    // No animation assets: a played state is current for one second.
+    // No animation assets: a played state is current for one second, then its clip's end event is sent.
     public class Animator : Behaviour
     {
         private string state;
         private float stateEnds;
+        private string endEvent;
         private Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        private Dictionary<string, string> clipEndEvents = new Dictionary<string, string>();
+
+        // The scene's part: the method that the state's clip calls at its end.
+        public void SetClipEndEvent(string stateName, string methodName) => clipEndEvents[stateName] = methodName;
 
         public void Play(string stateName)
         {
             state = stateName;
             stateEnds = Time.time + 1;
+            clipEndEvents.TryGetValue(stateName, out endEvent);
+        }
+
+        // Every frame after Update: a played state that has ended sends its end event once, as SendMessage does.
+        internal void Advance()
+        {
+            if (endEvent == null || Time.time + Engine.Epsilon < stateEnds) return;
+            string method = endEvent;
+            endEvent = null;
+            gameObject.SendMessage(method);
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) =>
@@ -73,7 +90,7 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) => bools[name] = value;
 
-        public void StopPlayback() => state = null;
+        public void StopPlayback() => state = endEvent = null;
     }
 
     public static class Screen

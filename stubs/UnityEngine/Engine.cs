@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: the part of it that runs a scene. Fixed frames of 1/60 s, the life cycle
 // messages (Awake, OnEnable, Start, Update, LateUpdate, OnDisable), Invoke, coroutines, Destroy,
-// Instantiate, trigger overlaps of rects and mouse presses. Plus Time, Input and WaitForSeconds.
+// Instantiate, trigger overlaps of rects, mouse presses and the animators' clip end events. Plus Time,
+// Input and WaitForSeconds.
 // Written for this project from what the lesson's scripts rely on; not Unity's code.
 using System;
 using System.Collections;
@@ -25,7 +26,7 @@ namespace UnityEngine
             }
         }
 
-        private const float Epsilon = 0.0001f;
+        internal const float Epsilon = 0.0001f;
 
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
@@ -357,6 +358,8 @@ namespace UnityEngine
                 if (b.started && b.enabled && b.gameObject.activeInHierarchy) Call(b, "Update");
             RunInvokes();
             RunCoroutines();
+            foreach (Animator a in Tree(null, false).SelectMany(g => g.components.OfType<Animator>()).ToArray())
+                if (a.enabled) a.Advance();
             foreach (MonoBehaviour b in Behaviours())
                 if (b.started && b.enabled && b.gameObject.activeInHierarchy) Call(b, "LateUpdate");
 
