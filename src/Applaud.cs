@@ -23,10 +23,10 @@ public class Applaud : MonoBehaviour {
     }
     void OnDisable()
     {
-        // Hiding makes the item unfinished again, so a later OnEnable runs the whole sequence
-        // over.
+        // Hiding makes the item unfinished again and cancels every pending step, so a later
+        // OnEnable runs the whole sequence over.
         CheckFinished = false;
-        CancelInvoke("PlayMyAnim");
+        CancelInvoke();
     }
 
     //-----播放動畫-----

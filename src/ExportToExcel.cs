@@ -53,8 +53,7 @@ public class ExportToExcel : MonoBehaviour {
     public string ChangeFormat()
     {
         var time = System.DateTime.Now;
-        // "hh" is the 12-hour clock with no AM/PM marker, so 01:00 and 13:00 give the same text.
-        data.WriteTime = time.ToString("yyyy-MM-dd-hh:mm:ss");
+        data.WriteTime = time.ToString("yyyy-MM-dd-HH:mm:ss");
         data.CourseName = FileName;
         data.UserName = UserGameData.UserSaveData.UserName;
         data.UserNumber = UserGameData.UserSaveData.UserNumber;
@@ -73,7 +72,8 @@ public class ExportToExcel : MonoBehaviour {
         data.QuitSmoking = UserGameData.UserSaveData.QuitSmoking;
         data.SmokingTrape = UserGameData.UserSaveData.SmokingTrape;
 
-        data.QuitSmokPunch02 = UserGameData.UserSaveData.QuitSmokPunch02;
+        // A copy, so marking it below leaves the user's saved answers as they are.
+        data.QuitSmokPunch02 = (string[])UserGameData.UserSaveData.QuitSmokPunch02.Clone();
 
         // Each filled entry is exported as "完成" instead of its text.
         for (int i = 0; i < UserGameData.UserSaveData.QuitSmokPunch02.Length; i++)
@@ -203,9 +203,9 @@ public class ExportToExcel : MonoBehaviour {
                 continue;
             }
 
-            // Prefix match only, so another course whose name starts with FileName is picked up
-            // too.
-            if (info[i].Name.Substring(0, FileName.Length) == FileName)
+            // The name must start with FileName and "_", so another course whose name only starts
+            // with FileName is not picked up.
+            if (info[i].Name.Substring(0, FileName.Length + 1) == FileName + "_")
             {
                 SortInfo.Add(info[i]);
             }

@@ -33,12 +33,10 @@ public class FinishButton : MonoBehaviour
         GetComponent<Image>().enabled = false;
         GetComponentInChildren<Text>().enabled = false;
 
-        // Activated before the null check below, so an unset ScreenShotCamera fails here rather
-        // than falling back to Camera.main.
-        ScreenShotCamera.SetActive(true);
-
+        // An unset ScreenShotCamera falls back to Camera.main.
         if (ScreenShotCamera)
         {
+            ScreenShotCamera.SetActive(true);
 
             GetComponent<ScreenShot>().ToTakeShotByCamera(ScreenShotCamera);
         }

@@ -38,8 +38,7 @@ public class StepTypeInputText : MonoBehaviour {
 
 		if(TrueCount >= InputTexts.Length){
 
-			// With NeedAnotherButton, AnotherButton is shown instead of the shared next button,
-			// and it is never hidden here when input is cleared.
+			// With NeedAnotherButton, AnotherButton is shown instead of the shared next button.
 			if(NeedAnotherButton){
 
 				if (!AnotherButton.activeInHierarchy) {
@@ -63,6 +62,11 @@ public class StepTypeInputText : MonoBehaviour {
 				Lesson01Data.NextStepButton.SetActive(false);
 				CheckFinished = false;
 
+			}
+
+			// And AnotherButton, so the step can't be left with an input cleared.
+			if(NeedAnotherButton && AnotherButton.activeInHierarchy){
+				AnotherButton.SetActive(false);
 			}
 		}
 

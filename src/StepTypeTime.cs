@@ -17,8 +17,10 @@ public class StepTypeTime : MonoBehaviour {
 
     private void OnEnable()
     {
-        // Restarting the count on each enable makes every visit wait the full 1.5 seconds.
+        // Restarting the count on each enable makes every visit wait the full 1.5 seconds and
+        // show the button again.
         Count = 0;
+        CheckFinished = false;
     }
 
     // Update is called once per frame

@@ -19,7 +19,10 @@ public class StepTypeUserData : MonoBehaviour {
 
     private void OnDisable()
     {
-        // Has no StepRunner null check, unlike OnEnable.
-        Lesson01Data.StepRunner.GetComponent<CanvasUIControler>().HideUI(Canvas04);
+        // The same StepRunner check as OnEnable, for a scene unloading or no step runner set.
+        if (Lesson01Data.StepRunner == true)
+        {
+            Lesson01Data.StepRunner.GetComponent<CanvasUIControler>().HideUI(Canvas04);
+        }
     }
 }

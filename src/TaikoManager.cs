@@ -95,8 +95,8 @@ public class TaikoManager : MonoBehaviour
         }
         // Integer division: 10 intervals and 3 audiences give 3, so audiences appear at beats 0,
         // 3, 6 and 9 (index 3 is skipped by the length check). Fewer intervals than audiences
-        // gives 0, and the modulo below then divides by zero.
-        AudiencesInterval = Mathf.FloorToInt((TempoInterval.Length / Audiences.Length));
+        // gives 1, one audience a beat, so the modulo below never divides by zero.
+        AudiencesInterval = Mathf.Max(1, Mathf.FloorToInt((TempoInterval.Length / Audiences.Length)));
         foreach (var item in Audiences)
         {
             item.SetActive(false);
@@ -211,9 +211,9 @@ public class TaikoManager : MonoBehaviour
             }
             else
             {
-                // Removes index 0, not i. This is correct only while the leftmost beat is the
-                // first to pass -100.
-                TaikoTempos.RemoveAt(0);
+                // Steps i back, so the beat that moves into index i still moves this frame.
+                TaikoTempos.RemoveAt(i);
+                i--;
                 Destroy(TaikoTempo);
                 // A beat that scrolls past is counted in the Bad slot, the same as a Bad hit.
                 Transcript[3]++;

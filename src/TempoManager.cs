@@ -64,9 +64,8 @@ public class TempoManager : MonoBehaviour {
             ChileMove();
         }
 
-        // GetKey fires on every held frame, but TempoInput is guarded and the beat is hidden on
-        // its first graded frame.
-        if (Input.GetKey(KeyCode.Space))
+        // GetKeyDown fires once a press, so holding the key down hits no later beat.
+        if (Input.GetKeyDown(KeyCode.Space))
         {
             TempoInput();
         }

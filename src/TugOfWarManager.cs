@@ -61,7 +61,8 @@ public class TugOfWarManager : MonoBehaviour
             if (isFinished) { finishCount++; }
         }
 
-        // CheckFinished is only cleared here; it is set in MoveRope once the rope reaches its end.
+        // CheckFinished is only cleared here; it is set in MoveRope once the rope reaches its end
+        // with every slot finished.
         if (finishCount < TugOfWars.Length)
         {
             CheckFinished = false;
@@ -110,7 +111,9 @@ public class TugOfWarManager : MonoBehaviour
             }
         }
 
-        if (ropeMovePos.x >= TugOfWarMax)
+        // Only with every slot finished: a cleared slot leaves the rope at its end, but not the
+        // game cleared.
+        if (ropeMovePos.x >= TugOfWarMax && _count == TugOfWars.Length)
         {
             GameClear();
             CheckFinished = true;

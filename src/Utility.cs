@@ -23,7 +23,8 @@ public class Utility : MonoBehaviour
         }
         // A null clip throws here, after the audio object has already been created.
         float playTime = _AudioClip.length;
-        audioSource.PlayOneShot(_AudioClip, _volume);
+        // The source already has _volume, so the clip plays at scale one.
+        audioSource.PlayOneShot(_AudioClip);
         Destroy(audioGobj, playTime + 0.5f);
         return playTime;
     }

@@ -128,6 +128,7 @@ public class LessonFlowTests : LessonTest
         Build(LessonScene.FinishStep);
         UserGameData.UserSaveData.UserName = "小明";
         UserGameData.UserSaveData.UserNumber = "7";
+        UserGameData.UserSaveData.QuitSmokPunch02[1] = "✔";
         Assert.Null(Find("Exit"));
         Do("click Finish");
         using (var shot = SixLabors.ImageSharp.Image.Load(Path.Combine(DataPath, "UserData", "小明7.png")))
@@ -139,7 +140,9 @@ public class LessonFlowTests : LessonTest
         {
             Assert.Equal("姓名", workbook.GetSheetAt(0).GetRow(0).GetCell(2).StringCellValue);
             Assert.Equal("小明", workbook.GetSheetAt(0).GetRow(1).GetCell(2).StringCellValue);
+            Assert.Contains(workbook.GetSheetAt(0).GetRow(1).Cells, cell => cell.StringCellValue == "完成");
         }
+        Assert.Equal("✔", UserGameData.UserSaveData.QuitSmokPunch02[1]);
         Assert.Single(Directory.GetFiles(Path.Combine(DataPath, "LogData"), "Log_*.json"));
     }
 

@@ -101,6 +101,24 @@ public class RuleTests : LessonTest
     }
 
     [Fact]
+    public void ATaikoWithFewerBeatsThanAudiencesStillEnds()
+    {
+        Build(LessonScene.TaikoStep, s => Find<TaikoManager>("Taiko").TempoInterval = new TaikoManager.tempoInterval[1]);
+        Do("wait 5");
+        Assert.Equal("1", Text("Bad"));
+        Assert.True(NextShown);
+    }
+
+    [Fact]
+    public void WithNoShotCameraFinishShootsThroughTheMainCamera()
+    {
+        Build(LessonScene.FinishStep);
+        Find<FinishButton>("Finish").ScreenShotCamera = null;
+        Do("click Finish");
+        Assert.NotNull(Find("Exit"));
+    }
+
+    [Fact]
     public void TheSpreadsheetAppendsThenClosesAFullWorkbookAndStartsTheNext()
     {
         Build(LessonScene.FinishStep);

@@ -167,6 +167,8 @@ public class StationTests : LessonTest
         Do("wait 1.5");
         Assert.True(NextShown);
         Assert.NotNull(Find("GameClear(Clone)"));
+        Do("type Pull4", "wait 2.5");
+        Assert.Null(Find("GameClear(Clone)"));
     }
 
     [Fact]
@@ -180,12 +182,32 @@ public class StationTests : LessonTest
     }
 
     [Fact]
+    public void HiddenApplauseStartsOverWhenShownAgain()
+    {
+        Build(LessonScene.ApplaudStep);
+        Do("wait 1");
+        GameObject applaud = Find("Applaud");
+        applaud.SetActive(false);
+        applaud.SetActive(true);
+        Do("wait 2.5");
+        Assert.False(NextShown);
+        Do("wait 1");
+        Assert.True(NextShown);
+    }
+
+    [Fact]
     public void ATimedStepShowsNextAfterItsWait()
     {
         Build(LessonScene.Intro);
         Do("wait 1.4");
         Assert.False(NextShown);
         Do("wait 0.2");
+        Assert.True(NextShown);
+        GameObject intro = Find("Intro");
+        intro.SetActive(false);
+        Lesson01Data.NextStepButton.SetActive(false);
+        intro.SetActive(true);
+        Do("wait 1.6");
         Assert.True(NextShown);
     }
 

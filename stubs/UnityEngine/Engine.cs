@@ -407,8 +407,6 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) => key == KeyCode.Space && spaceDown;
 
-        public static bool GetKey(KeyCode key) => key == KeyCode.Space && spaceDown;
-
         internal static void Release() { buttonDown = buttonHeld = spaceDown = false; }
     }
 }

@@ -62,6 +62,8 @@ namespace UnityEngine
 
         public static float Abs(float f) => Math.Abs(f);
 
+        public static int Max(int a, int b) => Math.Max(a, b);
+
         public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
     }
 
