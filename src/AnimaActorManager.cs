@@ -73,9 +73,8 @@ public class AnimaActorManager : MonoBehaviour {
          if (HybridStepType)
          {
              // This is written every frame, so the slot follows the live state.
-             // ChildModuleFinished must have an entry at MyCount. Parsing the string gives back
-             // the same bool.
-             HybridStepType.ChildModuleFinished[MyCount] = bool.Parse(CheckFinished.ToString());
+             // ChildModuleFinished must have an entry at MyCount.
+             HybridStepType.ChildModuleFinished[MyCount] = CheckFinished;
          }
     }
     //===============================================================================================

@@ -78,7 +78,7 @@ public class ApplaudManager : MonoBehaviour
         {
             // Written every frame, so it can go back to false when an Applaud is hidden. The
             // parent array must reach index MyCount.
-            HybridStepType.ChildModuleFinished[MyCount] = bool.Parse(CheckFinished.ToString());
+            HybridStepType.ChildModuleFinished[MyCount] = CheckFinished;
         }
     }
     //===============================================================================================

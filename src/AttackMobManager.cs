@@ -37,7 +37,7 @@ public class AttackMobManager : MonoBehaviour
     void OnEnable()
     {
         //-----建立武器-----
-        NowWeapon = (Instantiate(Weapon) as GameObject).transform;
+        NowWeapon = Instantiate(Weapon).transform;
         NowWeaponCollider2D = NowWeapon.GetComponent<Collider2D>();
         NowWeaponAnimator = NowWeapon.GetComponent<Animator>();
 
@@ -147,7 +147,7 @@ public class AttackMobManager : MonoBehaviour
         if (HybridStepType)
         {
             // ChildModuleFinished must have an entry at MyCount.
-            HybridStepType.ChildModuleFinished[MyCount] = bool.Parse(CheckFinished.ToString());
+            HybridStepType.ChildModuleFinished[MyCount] = CheckFinished;
         }
     }
 

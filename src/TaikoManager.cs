@@ -96,7 +96,7 @@ public class TaikoManager : MonoBehaviour
         // Integer division: 10 intervals and 3 audiences give 3, so audiences appear at beats 0,
         // 3, 6 and 9 (index 3 is skipped by the length check). Fewer intervals than audiences
         // gives 1, one audience a beat, so the modulo below never divides by zero.
-        AudiencesInterval = Mathf.Max(1, Mathf.FloorToInt((TempoInterval.Length / Audiences.Length)));
+        AudiencesInterval = Mathf.Max(1, TempoInterval.Length / Audiences.Length);
         foreach (var item in Audiences)
         {
             item.SetActive(false);
@@ -188,7 +188,7 @@ public class TaikoManager : MonoBehaviour
             int tompoCount=0;
             if(i%AudiencesInterval == 0)
             {
-                tompoCount = Mathf.FloorToInt(i/AudiencesInterval);
+                tompoCount = i/AudiencesInterval;
                 if (Audiences.Length > tompoCount)
                 {
                     Audiences[tompoCount].SetActive(true);
