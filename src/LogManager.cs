@@ -59,13 +59,11 @@ public class LogManager : MonoBehaviour {
             System.IO.Directory.CreateDirectory(LogFilePath);
         }
 
-        string[] tmpLogString = LogString.ToArray();
-
         JData LogJData = new JData();
         LogJData.UserName = UserGameData.UserSaveData.UserName;
         LogJData.UserNumber = UserGameData.UserSaveData.UserNumber;
 
-        LogJData.LogData = tmpLogString;
+        LogJData.LogData = LogString.ToArray();
 
         // JsonUtility serializes the public fields of JData, including the LogData array.
         string JsonStr = JsonUtility.ToJson(LogJData);

@@ -262,8 +262,7 @@ public class UserGameData : MonoBehaviour
         StreamReader reader = new StreamReader(GetUserFilePath());
         string jsonString = reader.ReadToEnd();
         reader.Close();
-        JData Jdata = new JData();
-        Jdata = JsonUtility.FromJson<JData>(jsonString);
+        JData Jdata = JsonUtility.FromJson<JData>(jsonString);
         UserSaveData = Jdata.JUserSaveData;
         DataJustLoad = true;
         Debug.Log("Load" + JDataSavePath + NowUserName);
