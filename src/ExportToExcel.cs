@@ -14,7 +14,7 @@ public class ExportToExcel : MonoBehaviour {
     /// <summary>
     /// Set in Awake, so callers reach the most recently awakened instance.
     /// </summary>
-    public static ExportToExcel instantiate;
+    public static ExportToExcel instance;
 
     private FileInfo[] AllXlsx;
 
@@ -35,7 +35,7 @@ public class ExportToExcel : MonoBehaviour {
 
     private void Awake()
     {
-        instantiate = this;
+        instance = this;
     }
 
     // Use this for initialization

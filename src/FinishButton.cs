@@ -61,7 +61,7 @@ public class FinishButton : MonoBehaviour
     /// </summary>
     public void OnExitButtonClick()
     {
-        ExportToExcel.instantiate.SaveToExcel();
+        ExportToExcel.instance.SaveToExcel();
         Application.Quit();
     }
 }

@@ -122,7 +122,7 @@ public class RuleTests : LessonTest
     public void TheSpreadsheetAppendsThenClosesAFullWorkbookAndStartsTheNext()
     {
         Build(LessonScene.FinishStep);
-        ExportToExcel.instantiate.MaxRow = 2;
+        ExportToExcel.instance.MaxRow = 2;
         Do("click Finish", "click Exit", "click Exit", "click Exit", "click Exit");
         string folder = Path.Combine(DataPath, "UserData");
         using (var full = new XSSFWorkbook(Path.Combine(folder, "Lesson01_0_FULL.xlsx")))
